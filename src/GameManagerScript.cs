@@ -84,6 +84,7 @@ public class GameManagerScript : MonoBehaviour
 		else
 		{
 			Time.timeScale = 1f;
+			this.birdFlying.StartBird();
 		}
 		
 		

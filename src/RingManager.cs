@@ -34,7 +34,7 @@ public class RingManager : MonoBehaviour {
 			// Random speeds from 0.5 to 1 keep the ring's birds out of sync.
 			bird.GetComponent<Animator>().speed = UnityEngine.Random.Range(.5f, 1f);
 
-			birdPositions.Add(bird.position);
+			birdPositions.Add(bird.localPosition);
 		}
 	}
 
@@ -156,7 +156,7 @@ public class RingManager : MonoBehaviour {
 		{
 			Transform bird = this.transform.GetChild(i).transform;
 			// Index i must match the order birdPositions was filled in BirdAnimationInit.
-			bird.position = this.birdPositions[i];
+			bird.localPosition = this.birdPositions[i];
 		}
 	}
 

@@ -56,6 +56,7 @@ public class ScoreHandler : MonoBehaviour
     public void CountReset()                       
     {
         consecutiveRingCount = 0;                  // consecutiveRingCount returns to 0
+        MultiplierHandler();                       // Activate MultiplierHandler to reset the multiplier
     }
 
     // When death occurs reset both scores and ring count for multi
