@@ -157,6 +157,7 @@ public class JobTests
 			Assert.DoesNotContain(spawned[i], spawned.GetRange(System.Math.Max(0, i - 2), System.Math.Min(i, 2)));
 		}
 		Assert.Null(GameObject.Find("Tutorial_Tile_01(Clone)"));
+		// Eight level tiles and three tutorial copies, less the three in play.
 		Assert.Equal(8 + 3 - 3, factory.childCount);
 		for (int i = 0; i < factory.childCount; i++)
 		{
@@ -164,9 +165,10 @@ public class JobTests
 			Assert.Equal(Vector3.zero, factory.GetChild(i).position);
 		}
 
-		float z = TileZ();
+		Transform tile = GameObject.Find(PlayerPrefs.GetString("JustSpawned")).transform;
+		float z = tile.position.z;
 		Run("wait 1");
-		Assert.True(z - TileZ() > 20.5f);
+		Assert.True(z - tile.position.z > 20.5f);
 	}
 
 	[Fact]
