@@ -155,9 +155,10 @@ public static class Host
 				{
 					return "unknown key: " + words[1];
 				}
-				Input.SetKey(Enum.Parse<KeyCode>(words[1]), true);
+				KeyCode key = Enum.Parse<KeyCode>(words[1]);
+				Input.SetKey(key, true);
 				Engine.RunFrame();
-				Input.SetKey(Enum.Parse<KeyCode>(words[1]), false);
+				Input.SetKey(key, false);
 				Engine.RunFrame();
 				break;
 			case "touch 2":
@@ -196,7 +197,7 @@ public static class Host
 			PlayerPrefs.GetString("JustSpawned"), PlayerPrefs.GetString("PreviouslySpawned"));
 	}
 
-	private static string Shown(string name)
+	public static string Shown(string name)
 	{
 		return GameObject.Find(name).GetComponent<Text>().text;
 	}

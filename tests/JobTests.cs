@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static: one scene at a time.
@@ -27,14 +26,9 @@ public class JobTests
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	private static string Shown(string name)
-	{
-		return Find<Text>(name).text;
-	}
-
 	private static int Score()
 	{
-		return int.Parse(Shown("ScoreText"));
+		return int.Parse(Host.Shown("ScoreText"));
 	}
 
 	private static Vector3 Position(string name)
@@ -175,13 +169,13 @@ public class JobTests
 	public void TutorialStepsThroughItsTexts()
 	{
 		Run("play", "wait 2");
-		Assert.Equal("Move the mouse to move the bird around", Shown("Text"));
+		Assert.Equal("Move the mouse to move the bird around", Host.Shown("Text"));
 		Run("wait 2");
-		Assert.Equal("Fly the bird throught the rings to get points", Shown("Text"));
+		Assert.Equal("Fly the bird throught the rings to get points", Host.Shown("Text"));
 		Run("wait 2");
-		Assert.Equal("Avoid the obsticals to keep on flying", Shown("Text"));
+		Assert.Equal("Avoid the obsticals to keep on flying", Host.Shown("Text"));
 		Run("wait 2");
-		Assert.Null(Shown("Text"));
+		Assert.Null(Host.Shown("Text"));
 
 		float z = TileZ();
 		Run("wait 1");
@@ -200,7 +194,7 @@ public class JobTests
 		int before = Score();
 		Run("wait 2");
 		Assert.InRange(Score() - before, 118, 122);
-		Assert.Equal(" ", Shown("MultText"));
+		Assert.Equal(" ", Host.Shown("MultText"));
 		Run("wait 3");
 		Assert.Equal(start, bird.localPosition);
 	}
@@ -214,10 +208,10 @@ public class JobTests
 		score.HitRing();
 		score.HitRing();
 		Run("wait 0.1");
-		Assert.Equal("x2", Shown("MultText"));
+		Assert.Equal("x2", Host.Shown("MultText"));
 
 		Run("wait 2");
-		Assert.Equal(" ", Shown("MultText"));
+		Assert.Equal(" ", Host.Shown("MultText"));
 		int before = Score();
 		Run("wait 1");
 		Assert.InRange(Score() - before, 9, 11);
@@ -227,10 +221,10 @@ public class JobTests
 	public void ScoreGrowsWithDistanceAndShowsTheMultiplier()
 	{
 		Run("play", "wait 1.05");
-		Assert.Equal("10", Shown("ScoreText"));
-		Assert.Null(Shown("MultText"));
+		Assert.Equal("10", Host.Shown("ScoreText"));
+		Assert.Null(Host.Shown("MultText"));
 		Run("wait 1");
-		Assert.Equal("20", Shown("ScoreText"));
+		Assert.Equal("20", Host.Shown("ScoreText"));
 	}
 
 	[Fact]
@@ -247,7 +241,7 @@ public class JobTests
 		Assert.Equal(" , ,x2,x2,x2,x3,x3,x3,x4,x4,x4,x5,x5,x6,x6,x7,x7,x8,x8,x8,x9,x9,", shown);
 		Assert.Equal("9900", score.PlayerScore());
 		Run("wait 1.05");
-		Assert.Equal("10300", Shown("ScoreText"));
+		Assert.Equal("10300", Host.Shown("ScoreText"));
 	}
 
 	[Fact]
@@ -255,7 +249,7 @@ public class JobTests
 	{
 		GameObject.Find("Collider").tag = "Untagged";
 		Run("play", "mouse 1 0", "wait 19");
-		Assert.Null(Shown("MultText"));
+		Assert.Null(Host.Shown("MultText"));
 		Assert.InRange(Score(), 185, 191);
 	}
 
@@ -267,11 +261,11 @@ public class JobTests
 		Assert.Equal(0f, Time.timeScale);
 		Vector3 bird = Position("Bird");
 		Vector3 camera = Position("Main Camera");
-		string score = Shown("ScoreText");
+		string score = Host.Shown("ScoreText");
 		Run("mouse 1 1", "wait 1");
 		Assert.Equal(bird, Position("Bird"));
 		Assert.Equal(camera, Position("Main Camera"));
-		Assert.Equal(score, Shown("ScoreText"));
+		Assert.Equal(score, Host.Shown("ScoreText"));
 	}
 
 	[Fact]
@@ -291,7 +285,7 @@ public class JobTests
 		Assert.True(Flag("Game UI", "isRetrying"));
 		Assert.False(Flag("Game UI", "isGameOver"));
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(" ", Shown("MultText"));
+		Assert.Equal(" ", Host.Shown("MultText"));
 		Assert.InRange(Score(), 9, 11);
 		Assert.Equal(z - 20, TileZ(), 1);
 		Assert.Equal(3f, Position("Bird").x, 2);
@@ -318,7 +312,7 @@ public class JobTests
 	{
 		ForceArea area = Find<ForceArea>("Collider");
 		Run("play", "mouse 1 0");
-		while (Shown("Text") == null)
+		while (Host.Shown("Text") == null)
 		{
 			Run("wait 0.02");
 		}
