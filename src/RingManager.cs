@@ -25,7 +25,7 @@ public class RingManager : MonoBehaviour {
 
 	private void BirdAnimationInit()
 	{
-		// Start positions are stored in child order, and ResetBird restores them by the same
+		// Start positions and rotations are stored in child order, and ResetBird restores them by the same
 		// index, so the children must keep their count and order.
 		for (int i =0; i < this.transform.childCount; i++)
 		{
@@ -35,6 +35,7 @@ public class RingManager : MonoBehaviour {
 			bird.GetComponent<Animator>().speed = UnityEngine.Random.Range(.5f, 1f);
 
 			birdPositions.Add(bird.localPosition);
+			birdRotations.Add(bird.localEulerAngles);
 		}
 	}
 
@@ -54,14 +55,15 @@ public class RingManager : MonoBehaviour {
 			  flyLength = 2f,
 			  resetLength = 2f;
 
-		// Each flag keeps a second pass from starting a duplicate of a loop that is still running.
-		if (!isRotating)
+		// Each flag keeps a second pass from starting a duplicate of a loop that is still running,
+		// and no new turn or flight starts while the birds are being reset.
+		if (!isRotating && !isReseting)
 		{
 			// The lengths are cast to int, so they must stay whole seconds; 1.5 would become 1.
 			StartCoroutine(RotateLoop((int)  rotateLength));
 		}
 
-		if (!isFlying)
+		if (!isFlying && !isReseting)
 		{
 			StartCoroutine(FlyLoop((int) flyLength));
 
@@ -90,10 +92,10 @@ public class RingManager : MonoBehaviour {
 	}
 	IEnumerator FlyLoop(int loopLength)
 	{
+		isFlying = true;
 		// The 0.3 s delay lets the birds start turning before they fly off.
 		yield return new WaitForSeconds(.3f);
 		float counter = 0f;
-		isFlying = true;
 		
 		while (counter <= loopLength)
 		{
@@ -106,9 +108,14 @@ public class RingManager : MonoBehaviour {
 	}
 	IEnumerator ResetBirdsLoop(int loopLength)
 	{
-		yield return new WaitForSeconds(.3f);
-		float counter = 0f;
 		isReseting = true;
+		yield return new WaitForSeconds(.3f);
+		// The birds are put back once they have flown away.
+		while (isFlying)
+		{
+			yield return null;
+		}
+		float counter = 0f;
 		
 		while (counter <= loopLength)
 		{
@@ -155,8 +162,9 @@ public class RingManager : MonoBehaviour {
 		for (int i =0; i < this.transform.childCount; i++)
 		{
 			Transform bird = this.transform.GetChild(i).transform;
-			// Index i must match the order birdPositions was filled in BirdAnimationInit.
+			// Index i must match the order birdPositions and birdRotations were filled in BirdAnimationInit.
 			bird.localPosition = this.birdPositions[i];
+			bird.localEulerAngles = this.birdRotations[i];
 		}
 	}
 

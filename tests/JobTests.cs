@@ -195,6 +195,8 @@ public class JobTests
 		Run("wait 2");
 		Assert.InRange(Score() - before, 118, 122);
 		Assert.Equal(" ", Host.Shown("MultText"));
+		Vector3 away = bird.localPosition - start;
+		Assert.True(away.x * away.x + away.y * away.y + away.z * away.z > 1, "the birds fly away before they come back");
 		Run("wait 3");
 		Assert.Equal(start, bird.localPosition);
 	}
