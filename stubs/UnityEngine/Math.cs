@@ -158,10 +158,21 @@ namespace UnityEngine
 		// The rotation whose forward is the given direction, with no roll: a turn about y, then about x.
 		public static Quaternion LookRotation(Vector3 forward)
 		{
+			Vector3 angles = Angles(forward);
+			return PitchYaw(angles.x, angles.y);
+		}
+
+		// The pitch about x and the yaw about y, in radians, that turn forward to the given direction.
+		internal static Vector3 Angles(Vector3 forward)
+		{
 			forward.Normalize();
-			double yaw = Math.Atan2(forward.x, forward.z) / 2;
-			double pitch = -Math.Asin(Mathf.Clamp(forward.y, -1, 1)) / 2;
-			float cy = (float)Math.Cos(yaw), sy = (float)Math.Sin(yaw), cp = (float)Math.Cos(pitch), sp = (float)Math.Sin(pitch);
+			return new Vector3(-(float)Math.Asin(Mathf.Clamp(forward.y, -1, 1)), (float)Math.Atan2(forward.x, forward.z), 0);
+		}
+
+		// A turn about y by yaw, then about x by pitch, in radians.
+		internal static Quaternion PitchYaw(double pitch, double yaw)
+		{
+			float cy = (float)Math.Cos(yaw / 2), sy = (float)Math.Sin(yaw / 2), cp = (float)Math.Cos(pitch / 2), sp = (float)Math.Sin(pitch / 2);
 			return new Quaternion(cy * sp, sy * cp, -sy * sp, cy * cp);
 		}
 

@@ -154,16 +154,8 @@ namespace UnityEngine
 		// Degrees about x, then y; this stand-in's rotations have no roll, so z stays 0.
 		public Vector3 localEulerAngles
 		{
-			get
-			{
-				Vector3 look = this.forward;
-				return new Vector3(-(float)Math.Asin(Mathf.Clamp(look.y, -1, 1)), (float)Math.Atan2(look.x, look.z), 0) * (180 / (float)Math.PI);
-			}
-			set
-			{
-				float pitch = value.x * (float)Math.PI / 180, yaw = value.y * (float)Math.PI / 180;
-				this.rotation = Quaternion.LookRotation(new Vector3((float)(Math.Cos(pitch) * Math.Sin(yaw)), -(float)Math.Sin(pitch), (float)(Math.Cos(pitch) * Math.Cos(yaw))));
-			}
+			get { return Quaternion.Angles(this.forward) * (180 / (float)Math.PI); }
+			set { this.rotation = Quaternion.PitchYaw(value.x * Math.PI / 180, value.y * Math.PI / 180); }
 		}
 
 		public Vector3 position
