@@ -96,7 +96,7 @@ public class TileSpawner : MonoBehaviour
 
     void SpawnTutorialTiles (int number)
     {
-		currentTilePrefab = (GameObject) Instantiate (Resources.Load ("Prefabs/Tiles/Tutorial_Tile_0" + number)) as GameObject; 
+		currentTilePrefab = Instantiate (Resources.Load ("Prefabs/Tiles/Tutorial_Tile_0" + number)) as GameObject; 
 		currentTilePrefab.transform.SetParent(null);
 		currentTilePrefab.SetActive (true);                       // Activate Tile Prefab
 		currentTilePrefab.transform.position = new Vector3 (0, 0, tileLength * (number - 3));         // Move to start position
