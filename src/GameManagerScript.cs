@@ -15,7 +15,7 @@ public class GameManagerScript : MonoBehaviour
 	
 
     private ScoreHandler scoreHandler;
-    private TileSpawner startTile;
+    private TileSpawner tileSpawner;
     private bool ispaused = false;
 	
 
@@ -37,14 +37,14 @@ public class GameManagerScript : MonoBehaviour
 		this.ispaused = false;
 		this.birdManager = GameObject.Find("Bird").GetComponent<BirdManager>();
 		this.birdFlying = GameObject.Find("Bird").GetComponent<BirdFlying>();
-		this.startTile = this.GetComponent<TileSpawner>();
+		this.tileSpawner = this.GetComponent<TileSpawner>();
 		this.gameUi = GameObject.Find("Canvas").GetComponent<UIManager>();
 		this.scoreHandler = this.GetComponent<ScoreHandler>();
 	}
 	public void StartGame()
 	{
 		this.gameUi.PlayPressed();
-		this.startTile.StartTiles();
+		this.tileSpawner.StartTiles();
 		this.isRunning = true;
 		this.birdFlying.StartBird();
 		Time.timeScale = 1f;
@@ -55,9 +55,9 @@ public class GameManagerScript : MonoBehaviour
 	{
 		// Tiles restart and speed resets before the bird moves, and timeScale returns to 1 because
 		// StopBird froze it.
-		this.startTile.StartTiles();
+		this.tileSpawner.StartTiles();
 		this.isRunning = true;
-        this.startTile.Speedreset();
+        this.tileSpawner.Speedreset();
        	this.birdFlying.StartBird();
         this.scoreHandler.RespawnScoreReset();
         Time.timeScale = 1f;

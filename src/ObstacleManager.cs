@@ -9,7 +9,7 @@ public class ObstacleManager : MonoBehaviour
 
 
     private UIManager tutUI;
-    private TileSpawner tutTiles;
+    private TileSpawner tileSpawner;
     
 
 
@@ -20,7 +20,7 @@ public class ObstacleManager : MonoBehaviour
         this.tutUI = GameObject.Find("Canvas").GetComponent<UIManager>();
         this.birdFlying = this.bird.GetComponent<BirdFlying>();
 		this.gm = GameObject.Find("GameManager").GetComponent<GameManagerScript>();
-        this.tutTiles = GameObject.Find("GameManager").GetComponent<TileSpawner>();
+        this.tileSpawner = GameObject.Find("GameManager").GetComponent<TileSpawner>();
 	}
 	
 	/// <summary>
@@ -42,7 +42,7 @@ public class ObstacleManager : MonoBehaviour
         {
 			// Reaching "tutOver" switches the tiles through TutActive and also advances the
 			// tutorial count like a normal trigger.
-			this.tutTiles.TutActive();
+			this.tileSpawner.TutActive();
             this.tutUI.TutCount();
         }
 	}
